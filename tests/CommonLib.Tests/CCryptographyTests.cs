@@ -12,6 +12,8 @@ namespace CommonLib.Tests
 
             Assert.Equal(0, encrypted.Length % 8);
             Assert.Equal("パスワード pass123", CCryptography.DecryptBytes(encrypted));
+            // App.config の DesKey で暗号化され、既定の鍵による結果とは違う
+            Assert.NotEqual("4A7D59C4CD4F176DA12603A8F4D7993F", CCryptography.ToHexString(CCryptography.EncryptString("パスワード")));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Security.Cryptography;
 using System.IO;
+using System.Configuration;
 
 namespace VR_Cryptography
 {
@@ -12,9 +13,9 @@ namespace VR_Cryptography
     public class CCryptography
     {
         /// <summary>
-        /// リソース暗号化キー
+        /// リソース暗号化キー（設定 DesKey の英数字8文字、未設定なら既定値）
         /// </summary>
-        private const string DES_KEY = "CHANGEME";
+        private static readonly string DES_KEY = ConfigurationManager.AppSettings["DesKey"] ?? "CHANGEME";
 
         /// <summary>
         /// 暗号化
@@ -29,7 +30,7 @@ namespace VR_Cryptography
             DESCryptoServiceProvider des = new DESCryptoServiceProvider();
 
             //キーと初期ベクトルを設定
-            //キーは固定文字列から生成し、初期ベクトルはキーと同じにする
+            //キーは設定 DesKey（既定は固定文字列）から生成し、初期ベクトルはキーと同じにする
             InitDes(ref des);
 
             using (MemoryStream ms = new MemoryStream())
@@ -64,7 +65,7 @@ namespace VR_Cryptography
             DESCryptoServiceProvider des = new DESCryptoServiceProvider();
 
             //キーと初期ベクトルを設定
-            //キーは固定文字列から生成し、初期ベクトルはキーと同じにする
+            //キーは設定 DesKey（既定は固定文字列）から生成し、初期ベクトルはキーと同じにする
             InitDes(ref des);
 
             try
@@ -95,7 +96,7 @@ namespace VR_Cryptography
             byte[] pass = System.Text.Encoding.UTF8.GetBytes(DES_KEY);
 
             //キーと初期ベクトルを設定
-            //キーは固定文字列から生成し、初期ベクトルはキーと同じにする
+            //キーは設定 DesKey（既定は固定文字列）から生成し、初期ベクトルはキーと同じにする
             des.Key = pass;
             des.IV = pass;
 
