@@ -272,7 +272,7 @@ namespace CommonLib.Forms
         /// <returns>マウス位置</returns>
         private Point SplitPointer(int LParam)
         {
-            return new Point((short)(ushort)(((uint)LParam) & 0xFFFF), (short)(ushort)(((uint)LParam) >> 16 & 0xFFFF));
+            return new Point((short)(((uint)LParam) & 0xFFFF), (short)(((uint)LParam) >> 16 & 0xFFFF));
         }
 
         #endregion "クラスメソッド"
