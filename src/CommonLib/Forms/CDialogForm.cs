@@ -206,9 +206,9 @@ namespace CommonLib.Forms
         private IntPtr ReCheckNcHitTest(IntPtr LParam)
         {
             // 画面上のマウス位置
-            Point mousPos = SplitPointer((int)LParam);
+            Point mousePos = SplitPointer((int)LParam);
             // フォーム上のマウス位置
-            Point dlgPos = new Point(mousPos.X - this.Location.X, mousPos.Y - this.Location.Y);
+            Point dlgPos = new Point(mousePos.X - this.Location.X, mousePos.Y - this.Location.Y);
 
             // 画面のフレームサイズを取得
             Size frame = SystemInformation.FrameBorderSize;
